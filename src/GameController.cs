@@ -354,12 +354,11 @@ public class GameController : MonoBehaviour {
          
     }
     /// <summary>
-    /// Relive is called first and always schedules a reload, so the Relive panel toggled below is
-    /// only visible until that reload.
+    /// Shows the Relive panel when a video or paid relive is offered; with no offer the player
+    /// relives at once.
     /// </summary>
     public void ShowRelive()
     {
-        Relive();
         string s2 = UnityCallSDK.U3dCallSDKReturnString("51", "51");
         string[] msg2 = s2.Split(',');
         if (msg2[0] == "1" || msg2[0] == "3")

@@ -34,6 +34,9 @@ public class IAP : MonoBehaviour, IStoreListener
             return;
         }
 
+        var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        builder.AddProduct(k_NoAds, ProductType.NonConsumable);
+        UnityPurchasing.Initialize(this, builder);
     }
 
     /// <summary>

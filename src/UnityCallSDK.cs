@@ -342,8 +342,9 @@ public class UnityCallSDK: MonoBehaviour {
 			return;
 		}
 
-		if (null != successfulCallback)
-			successfulCallback();
+		// On Android the reply comes through UnityCallAndroidMethodCallback.
+		_successfulCallback = successfulCallback;
+		_cancelfulCallback = cancelCallback;
 	}
 
 	//安卓回调的方法
