@@ -16,3 +16,23 @@ public class WeaponsInfoTests
         Assert.Equal(2, info.IndexOf(info.BestDamageWeapon));
     }
 }
+
+public class WeaponsInfoRulesTests
+{
+    [Fact]
+    public void TiesKeepTheFirstWeaponAndAnEmptyListHasNoBest()
+    {
+        Weapon first = new Weapon { damage = 5, ammo = 5, magazineSize = 5, inaccuracy = 1 };
+        Weapon second = new Weapon { damage = 5, ammo = 5, magazineSize = 5, inaccuracy = 1 };
+        WeaponsInfo info = new WeaponsInfo { weapons = new[] { first, second } };
+        Assert.Same(first, info.BestDamageWeapon);
+        Assert.Same(first, info.BestAmmoWeapon);
+        Assert.Same(first, info.BestMagazineWeapon);
+        Assert.Same(first, info.BestAccuracyWeapon);
+        Assert.Equal(-1, info.IndexOf(new Weapon()));
+
+        info.weapons = new Weapon[0];
+        Assert.Null(info.BestDamageWeapon);
+        Assert.Null(info.BestAccuracyWeapon);
+    }
+}

@@ -43,7 +43,7 @@ namespace com.obritra.sdk
                 Debug.Log("SDK: item " + code + " not paid");
                 return;
             }
-            Debug.Log("SDK: shows " + code);
+            Debug.Log("SDK: shows " + code + " (" + o1 + ", " + o2 + ")");
             com.unity3d.player.UnityPlayer.UnitySendMessage("UnityCallSDK", "SDKCallU3D", code);
         }
     }
