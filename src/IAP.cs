@@ -34,7 +34,7 @@ public class IAP : MonoBehaviour, IStoreListener
             return;
         }
 
-        var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
         builder.AddProduct(k_NoAds, ProductType.NonConsumable);
         UnityPurchasing.Initialize(this, builder);
     }
