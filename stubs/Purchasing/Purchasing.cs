@@ -29,8 +29,7 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id, storeSpecificId;
-        public ProductType type;
-        public ProductDefinition(string id, ProductType type) { this.id = storeSpecificId = id; this.type = type; }
+        public ProductDefinition(string id, ProductType type) { this.id = storeSpecificId = id; }
     }
 
     public class Product

@@ -46,7 +46,7 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
-            object value = type.GetField(fieldName)?.GetValue(null) ?? type.GetProperty(fieldName)?.GetValue(null);
+            object value = type.GetField(fieldName).GetValue(null);
             return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(value, value.GetType()) : (T)value;
         }
     }
