@@ -31,7 +31,8 @@ static class Game
     }
 
     public static bool Shown(string path) { return GameObject.Find(path) != null; }
-    public static string Text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
+    public static Text Label(string path) { return GameObject.Find(path).GetComponent<Text>(); }
+    public static string Text(string path) { return Label(path).text; }
     public static int Cash { get { return Prefs.Instance.CurrentCash; } }
 
     /// <summary>What the action wrote to the console.</summary>

@@ -18,7 +18,7 @@ public class LevelTests
 
         Assert.Equal("29 \\ 60", Game.Text("HUD/Ammo"));
         Assert.Equal("15", Game.Text("HUD/Health"));
-        Assert.Equal(Color.red, GameObject.Find("HUD/Health").GetComponent<UnityEngine.UI.Text>().color);
+        Assert.Equal(Color.red, Game.Label("HUD/Health").color);
         Assert.Equal("1 \\ 3", Game.Text("HUD/Enemies"));
     }
 
@@ -28,10 +28,10 @@ public class LevelTests
         Game.Start();
         PlayerPrefs.SetInt("SelectedWeapon", 2);
         Game.Run("click Level1", "shoot 24");
-        Assert.Equal(Color.yellow, GameObject.Find("HUD/Ammo").GetComponent<UnityEngine.UI.Text>().color);
+        Assert.Equal(Color.yellow, Game.Label("HUD/Ammo").color);
         Game.Run("shoot 8");
         Assert.Equal("8 \\ 8", Game.Text("HUD/Ammo"));
-        Assert.Equal(Color.red, GameObject.Find("HUD/Ammo").GetComponent<UnityEngine.UI.Text>().color);
+        Assert.Equal(Color.red, Game.Label("HUD/Ammo").color);
     }
 
     [Fact]
