@@ -338,6 +338,8 @@ public class GameController : MonoBehaviour {
 
         MainMenuNew.isNextPressed = false;
         Time.timeScale = 1;
+        // A restart begins the level afresh, so a relive's carry-over is cleared.
+        UnityCallSDK.enemiesnum = 0;
         loading.SetActive(true);
         string s = UnityCallSDK.U3dCallSDKReturnString("113", "113");
         string[] msg = s.Split(',');

@@ -99,6 +99,11 @@ public class LevelTests
         Game.Start("113=1");
         Game.Run("click Level1", "kill 1", "click Pause", "click pausePanel/Restart");
         Assert.Equal("0 \\ 3", Game.Text("HUD/Enemies"));
+
+        Game.Start("51=1");
+        Game.Run("click Level1", "kill 1", "hurt 100", "wait 2", "click ShowRelive", "click Relive/adVideo", "wait 1");
+        Game.Run("hurt 100", "wait 2", "click gameOver/Restart", "wait 1");
+        Assert.Equal("0 \\ 3", Game.Text("HUD/Enemies"));
     }
 
     [Fact]
