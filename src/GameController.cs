@@ -162,7 +162,7 @@ public class GameController : MonoBehaviour {
         {
             isGameover = true;
 
-            gameOverText.text = "您已死亡".ToString();
+            gameOverText.text = "您已死亡";
             Invoke("GameOver", 2.0f);
         }
 
@@ -173,7 +173,7 @@ public class GameController : MonoBehaviour {
             isGameover = true;
 
 
-            gameOverText.text = "弹药耗尽".ToString();
+            gameOverText.text = "弹药耗尽";
             Invoke("GameOver", 2.0f);
         }
 
@@ -263,7 +263,7 @@ public class GameController : MonoBehaviour {
         if (msg9[0] == "1" || msg9[0] == "3")
         {
             //激励广告激活
-            doubleCash.SetActive(true); ;
+            doubleCash.SetActive(true);
         }
         else
         {
@@ -272,7 +272,7 @@ public class GameController : MonoBehaviour {
             string[] msg10 = s10.Split(',');
             if (msg10[0] == "1" || msg10[0] == "3")
             {
-                doubleCash.SetActive(true); ;
+                doubleCash.SetActive(true);
             }
         }
 
