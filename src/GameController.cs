@@ -114,27 +114,23 @@ public class GameController : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        string s1 = UnityCallSDK.U3dCallSDKReturnString("104", "104");
-        string[] msg1 = s1.Split(',');
+        string[] msg1 = UnityCallSDK.U3dCallSDKReturnString("104", "104").Split(',');
         if (msg1[0] == "1" || msg1[0] == "3")
         {
             UnityCallSDK.U3dCallSDK("104", "104");
         }
-        string s2 = UnityCallSDK.U3dCallSDKReturnString("126", "126");
-        string[] msg2 = s2.Split(',');
+        string[] msg2 = UnityCallSDK.U3dCallSDKReturnString("126", "126").Split(',');
         if (msg2[0] == "1" || msg2[0] == "3")
         {
             UnityCallSDK.U3dCallSDK("126", "126");
         }
 
-        string s4 = UnityCallSDK.U3dCallSDKReturnString("128", "128");
-        string[] msg4 = s4.Split(',');
+        string[] msg4 = UnityCallSDK.U3dCallSDKReturnString("128", "128").Split(',');
         if (msg4[0] == "1" || msg4[0] == "3")
         {
             UnityCallSDK.U3dCallSDK("128", "128");
         }
-        string s5 = UnityCallSDK.U3dCallSDKReturnString("129", "129");
-        string[] msg5 = s5.Split(',');
+        string[] msg5 = UnityCallSDK.U3dCallSDKReturnString("129", "129").Split(',');
         if (msg5[0] == "1" || msg5[0] == "3")
         {
             UnityCallSDK.U3dCallSDK("129", "129");
@@ -189,11 +185,9 @@ public class GameController : MonoBehaviour {
         healthText.text = health.ToString();
 
         //Update ammo stats..
-        string ammo_bullets = bulletsLeft.ToString() + " \\ " + ammoLeft.ToString();
-        ammo_bulletsText.text = ammo_bullets;
+        ammo_bulletsText.text = bulletsLeft.ToString() + " \\ " + ammoLeft.ToString();
         //Update enemies stats..
-        ammo_bullets = deadEnemies.ToString() + " \\ " + totalEnemies.ToString();
-        enemiesText.text = ammo_bullets;
+        enemiesText.text = deadEnemies.ToString() + " \\ " + totalEnemies.ToString();
 
         //Update ammo and health color..
         if (ammoLeft <= 10)
@@ -239,8 +233,7 @@ public class GameController : MonoBehaviour {
         //Show the win screen..
         gameWin.SetActive(true);
         HUD.SetActive(false);
-        string s7 = UnityCallSDK.U3dCallSDKReturnString("54", "54");
-        string[] msg7 = s7.Split(',');
+        string[] msg7 = UnityCallSDK.U3dCallSDKReturnString("54", "54").Split(',');
         // Lucky pack shows if the video-ad code "54" is 1 or 3, otherwise if the paid code "4" is
         // 1, 2 or 3.
         if (msg7[0] == "1" || msg7[0] == "3")
@@ -249,8 +242,7 @@ public class GameController : MonoBehaviour {
         }
         else
         {
-            string s8 = UnityCallSDK.U3dCallSDKReturnString("4", "4");
-            string[] msg8 = s8.Split(',');
+            string[] msg8 = UnityCallSDK.U3dCallSDKReturnString("4", "4").Split(',');
 
             if (msg8[0] == "1" || msg8[0] == "2" || msg8[0] == "3")
             {
@@ -258,8 +250,7 @@ public class GameController : MonoBehaviour {
             }
         }
 
-        string s9 = UnityCallSDK.U3dCallSDKReturnString("56", "56");
-        string[] msg9 = s9.Split(',');
+        string[] msg9 = UnityCallSDK.U3dCallSDKReturnString("56", "56").Split(',');
         if (msg9[0] == "1" || msg9[0] == "3")
         {
             //激励广告激活
@@ -268,8 +259,7 @@ public class GameController : MonoBehaviour {
         else
         {
             //计费激活
-            string s10 = UnityCallSDK.U3dCallSDKReturnString("6", "6");
-            string[] msg10 = s10.Split(',');
+            string[] msg10 = UnityCallSDK.U3dCallSDKReturnString("6", "6").Split(',');
             if (msg10[0] == "1" || msg10[0] == "3")
             {
                 doubleCash.SetActive(true);
@@ -341,8 +331,7 @@ public class GameController : MonoBehaviour {
         // A restart begins the level afresh, so a relive's carry-over is cleared.
         UnityCallSDK.enemiesnum = 0;
         loading.SetActive(true);
-        string s = UnityCallSDK.U3dCallSDKReturnString("113", "113");
-        string[] msg = s.Split(',');
+        string[] msg = UnityCallSDK.U3dCallSDKReturnString("113", "113").Split(',');
         // On 1 or 3 the SDK is handed startScene to call back; otherwise the reload happens after
         // one second.
         if (msg[0] == "1" || msg[0] == "3")
@@ -361,16 +350,14 @@ public class GameController : MonoBehaviour {
     /// </summary>
     public void ShowRelive()
     {
-        string s2 = UnityCallSDK.U3dCallSDKReturnString("51", "51");
-        string[] msg2 = s2.Split(',');
+        string[] msg2 = UnityCallSDK.U3dCallSDKReturnString("51", "51").Split(',');
         if (msg2[0] == "1" || msg2[0] == "3")
         {
             gameOver.transform.Find("Relive").gameObject.SetActive(true);
         }
         else if (msg2[0] == "0" || msg2[0] == "2")
         {
-            string s1 = UnityCallSDK.U3dCallSDKReturnString("1", "1");
-            string[] msg1 = s1.Split(',');
+            string[] msg1 = UnityCallSDK.U3dCallSDKReturnString("1", "1").Split(',');
 
             if (msg1[0] == "1" || msg1[0] == "2" || msg1[0] == "3")
             {
@@ -403,8 +390,7 @@ public class GameController : MonoBehaviour {
         Time.timeScale = 0;
         pausePanel.SetActive(true);
         HUD.SetActive(false);
-        string s7 = UnityCallSDK.U3dCallSDKReturnString("105", "105");
-        string[] msg7 = s7.Split(',');
+        string[] msg7 = UnityCallSDK.U3dCallSDKReturnString("105", "105").Split(',');
         if (msg7[0] == "1" || msg7[0] == "3")
         {
             UnityCallSDK.U3dCallSDK("105", "购买道具");

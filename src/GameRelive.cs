@@ -10,8 +10,7 @@ public class GameRelive : MonoBehaviour
     void Start()
     {
         //adVideo
-        string s1 = UnityCallSDK.U3dCallSDKReturnString("51", "51");
-        string[] msg1 = s1.Split(',');
+        string[] msg1 = UnityCallSDK.U3dCallSDKReturnString("51", "51").Split(',');
         // Video-ad status on code "51" wins over the paid code "1" and skips the rest.
         if (msg1[0] == "1" || msg1[0] == "3")
         {
@@ -21,8 +20,7 @@ public class GameRelive : MonoBehaviour
             adVideo.SetActive(true);
             return;
         }
-        string s = UnityCallSDK.U3dCallSDKReturnString("1", "1");
-        string[] msg = s.Split(',');
+        string[] msg = UnityCallSDK.U3dCallSDKReturnString("1", "1").Split(',');
 
         // Statuses 2 and 3 show jifeiHei; 1 shows ad; 0 shows jifeiBai. Any other value leaves the
         // buttons as they were.
@@ -66,8 +64,7 @@ public class GameRelive : MonoBehaviour
     void OnEnable()
     {
         //adVideo
-        string s1 = UnityCallSDK.U3dCallSDKReturnString("51", "51");
-        string[] msg1 = s1.Split(',');
+        string[] msg1 = UnityCallSDK.U3dCallSDKReturnString("51", "51").Split(',');
         if (msg1[0] == "1" || msg1[0] == "3")
         {
             jifeiBai.SetActive(false);
@@ -76,8 +73,7 @@ public class GameRelive : MonoBehaviour
             adVideo.SetActive(true);
             return;
         }
-        string s = UnityCallSDK.U3dCallSDKReturnString("1", "1");
-        string[] msg = s.Split(',');
+        string[] msg = UnityCallSDK.U3dCallSDKReturnString("1", "1").Split(',');
 
         if (msg[0] == "2" || msg[0] == "3")
         {

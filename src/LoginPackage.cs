@@ -17,8 +17,7 @@ public class LoginPackage : MonoBehaviour
         if (setactive)
         {
             //adVideo
-            string s1 = UnityCallSDK.U3dCallSDKReturnString("52", "52");
-            string[] msg1 = s1.Split(',');
+            string[] msg1 = UnityCallSDK.U3dCallSDKReturnString("52", "52").Split(',');
             if (msg1[0] == "1" || msg1[0] == "3")
             {
                 jifei.SetActive(false);
@@ -28,8 +27,7 @@ public class LoginPackage : MonoBehaviour
             }
             else
             {
-                string s = UnityCallSDK.U3dCallSDKReturnString("2", "2");
-                string[] msg = s.Split(',');
+                string[] msg = UnityCallSDK.U3dCallSDKReturnString("2", "2").Split(',');
 
                 // Status 0 or an unknown value hides the offer.
                 if (msg[0] == "0")

@@ -10,8 +10,7 @@ public class LuckyPackage : MonoBehaviour
     void Start()
     {
         //adVideo
-        string s1 = UnityCallSDK.U3dCallSDKReturnString("54", "54");
-        string[] msg1 = s1.Split(',');
+        string[] msg1 = UnityCallSDK.U3dCallSDKReturnString("54", "54").Split(',');
         if (msg1[0] == "1" || msg1[0] == "3")
         {
             jifei.SetActive(false);
@@ -21,8 +20,7 @@ public class LuckyPackage : MonoBehaviour
             return;
         }
 
-        string s = UnityCallSDK.U3dCallSDKReturnString("4", "4");
-        string[] msg = s.Split(',');
+        string[] msg = UnityCallSDK.U3dCallSDKReturnString("4", "4").Split(',');
 
         // Status 0 or an unknown value hides the pack; in Start adVideo is not reset here, unlike
         // OnEnable.
@@ -56,8 +54,7 @@ public class LuckyPackage : MonoBehaviour
     private void OnEnable()
     {
         //adVideo
-        string s1 = UnityCallSDK.U3dCallSDKReturnString("54", "54");
-        string[] msg1 = s1.Split(',');
+        string[] msg1 = UnityCallSDK.U3dCallSDKReturnString("54", "54").Split(',');
         if (msg1[0] == "1" || msg1[0] == "3")
         {
             jifei.SetActive(false);
@@ -67,8 +64,7 @@ public class LuckyPackage : MonoBehaviour
             return;
         }
 
-        string s = UnityCallSDK.U3dCallSDKReturnString("4", "4");
-        string[] msg = s.Split(',');
+        string[] msg = UnityCallSDK.U3dCallSDKReturnString("4", "4").Split(',');
 
         if (msg[0] == "0")
         {
