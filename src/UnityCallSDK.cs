@@ -380,7 +380,7 @@ public class UnityCallSDK: MonoBehaviour {
 	/// TextureInfo. Existing ids are kept; a parse error stops loading, keeping entries already
 	/// added.
 	/// </summary>
-	public void ReceiveMsg(string str111)
+	public void ReceiveMsg(string message)
 	{
 		string result = "no str.";
 		if (Application.platform == RuntimePlatform.Android)
