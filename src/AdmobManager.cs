@@ -56,8 +56,7 @@ public class AdmobManager : MonoBehaviour
 
     private void RequestInterstitial()
     {
-        string adUnitId;
-            adUnitId = androidInterstitialId;
+        string adUnitId = androidInterstitialId;
 
         // Clean up interstitial ad before making a new one.
         CleanInterstitial();
